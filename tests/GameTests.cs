@@ -114,6 +114,7 @@ public class GameTests {
 		Input.mouseHeld = false;
 		Program.Do("wait 60");
 		Assert.Equal(310, Find("Pony").eulerAngles.z, 0.001f);
+		// The frame's physics lowers the pony a little before its Update reads y.
 		Find("Pony").position = new Vector2(-1.85f, 5.8f);
 		Program.Do("click 0 0");
 		Assert.True(Pony.velocity.y < 0);
@@ -173,6 +174,7 @@ public class GameTests {
 		}
 		Transform[] still = { Pipes[2], Find("HorseShoe"), Find("bush1") };
 		float[] places = still.Select(t => t.position.x).ToArray();
+		// A second pipe that meets the crashed pony crashes nothing again.
 		Pipes[1].position = new Vector2(-1.85f, Find("Pony").position.y + 7);
 		Program.Do("wait 11");
 		Assert.Equal(-1.85f, Find("CrashAnim").position.x, 0.001f);
