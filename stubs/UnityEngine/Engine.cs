@@ -7,10 +7,10 @@ using System.Linq;
 namespace UnityEngine {
 
 	public static class Engine {
-		public const float frameTime = 1/60f;
+		internal const float frameTime = 1/60f;
 		public static List<GameObject> objects = new List<GameObject>();
 		public static int frame;
-		public static float time;
+		internal static float time;
 		internal static List<GameObject> destroyed = new List<GameObject>();
 		internal static List<(float due, MonoBehaviour script, string method)> invokes = new List<(float, MonoBehaviour, string)>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
