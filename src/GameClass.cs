@@ -14,7 +14,7 @@ public class GameClass : MonoBehaviour {
 	int passedNum;
 	int hShoesNum;
 	
-	bool inGame;
+	public bool inGame;
 	CrashAnim crashAnimRef;
 	
 	bool gameStarted;
@@ -89,6 +89,8 @@ public class GameClass : MonoBehaviour {
 		}else{
 			pipeHolderRef.initPipes();
 		}
+		// A restart during a run also stops the shoe until the first tap.
+		pipeHolderRef.setPipeScroll(false);
 		
 		ponyRef.resetPony();
 		bushesRef.resumeScrolling();

@@ -57,8 +57,8 @@ public class Pony : MonoBehaviour {
 	}
 	
 	void Update(){
-		// R restarts the run straight away.
-		if(Input.GetKeyUp(KeyCode.R)){
+		// R restarts the run straight away, and does nothing on the title screen.
+		if(Input.GetKeyUp(KeyCode.R) && gameRef.inGame){
 			gameRef.initGame();
 		}
 		if(allowedTapping){

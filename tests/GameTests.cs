@@ -228,6 +228,17 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void RKeyDoesNothingOnTheTitleAndStopsTheShoeMidRun(){
+		Program.Do("key R");
+		Assert.Equal(new[]{ 2, 2, -10, -10 }, new[]{ Order("logo"), Order("playBtn"), Order("TapTap"), Order("ponySprite") });
+		Run(false);
+		Program.Do("wait 30");
+		Program.Do("key R");
+		Program.Do("wait 1");
+		Assert.Equal(-10, Find("HorseShoe").position.x);
+	}
+
+	[Fact]
 	public void EscapeGoesBackToTheTitleAndQuitsFromIt(){
 		Run(false);
 		Program.Do("key Escape");
