@@ -21,7 +21,7 @@ public class CrashAnim : MonoBehaviour {
 		// frame.
 		crashAnim.Play(crashAnim.GetCurrentAnimatorStateInfo(0).nameHash,-1,0f);
 		crashAnim.enabled = true;
-		this.gameObject.GetComponent<AudioSource>().audio.Play();
+		this.gameObject.GetComponent<AudioSource>().Play();
 		animStarted = true;
 		this.transform.position = (Vector2)GameObject.Find("Pony").transform.position;
 	}

@@ -54,7 +54,7 @@ public class HorseShoe : MonoBehaviour {
 		float randomNum = Random.Range(3f,5f);
 		Invoke("resetShoe",randomNum);
 		
-		gameObject.GetComponent<AudioSource>().audio.Play();
+		gameObject.GetComponent<AudioSource>().Play();
 		//trigger game effect
 		GameObject.Find("GameClass").GetComponent<GameClass>().shoeCollected();
 	}

@@ -36,7 +36,7 @@ public class Pipes : MonoBehaviour {
 			if(!passed){
 				if(this.transform.position.x <= -1.85f){
 					passed = true;
-					gameObject.GetComponent<AudioSource>().audio.Play();	
+					gameObject.GetComponent<AudioSource>().Play();	
 					gameRef.pipePassed();
 				}
 			}

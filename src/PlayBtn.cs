@@ -26,6 +26,6 @@ public class PlayBtn : MonoBehaviour {
 		gameObject.GetComponent<BoxCollider2D>().enabled = false;
 		GameObject.Find("logo").GetComponent<SpriteRenderer>().sortingOrder = -10;
 		GameObject.Find("GameClass").GetComponent<GameClass>().initGame();
-		gameObject.GetComponent<AudioSource>().audio.Play();
+		gameObject.GetComponent<AudioSource>().Play();
 	}
 }

@@ -129,7 +129,7 @@ public class Pony : MonoBehaviour {
 	void ponyJump(){
 		// No jump at or above y=5.6, which keeps the pony from going off the top.
 		if(transform.position.y<5.6f){
-			gameObject.GetComponent<AudioSource>().audio.Play();
+			gameObject.GetComponent<AudioSource>().Play();
 			// Setting the velocity to zero first makes every jump the same height however the pony
 			// was moving.
 			rigidbody.velocity = new Vector3(0,0,0);

@@ -46,7 +46,7 @@ public class PopUp : MonoBehaviour {
 		scaleStep = 0.05f;
 		scaleIn = true;
 		canScale = true;
-		gameObject.GetComponent<AudioSource>().audio.Play();
+		gameObject.GetComponent<AudioSource>().Play();
 		
 	}
 	

@@ -21,6 +21,6 @@ public class XBtn : MonoBehaviour {
 	
 		// Restarts through initGame, the same path as the play button.
 		GameObject.Find("GameClass").GetComponent<GameClass>().initGame();
-		gameObject.GetComponent<AudioSource>().audio.Play();
+		gameObject.GetComponent<AudioSource>().Play();
 	}
 }
