@@ -39,10 +39,8 @@ public class PopUp : MonoBehaviour {
 		
 		// The popup grows from 0.1 by 0.05 per frame to past 1.3. It then shrinks at two-thirds of
 		// that rate and settles at exactly 1.
-		Vector2 scaleSource= new Vector2(0.1f,0.1f);
-		transform.localScale = scaleSource;
-		scaleSource = new Vector2(0,0);
-		transform.position = scaleSource;
+		transform.localScale = new Vector2(0.1f,0.1f);
+		transform.position = new Vector2(0,0);
 		scaleStep = 0.05f;
 		scaleIn = true;
 		canScale = true;
@@ -71,8 +69,7 @@ public class PopUp : MonoBehaviour {
 		
 			if(!scaleIn){
 				if(transform.localScale.x<1f){
-					Vector2 scaleSource= new Vector2(1f,1f);
-					transform.localScale = scaleSource;
+					transform.localScale = new Vector2(1f,1f);
 					canScale = false;
 				}
 			}
