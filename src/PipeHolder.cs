@@ -55,10 +55,9 @@ public class PipeHolder : MonoBehaviour {
 			pipeXPos = 4.5f;
 		}
 		
-		Transform thisPipeTxtr = pipe.transform;
 		// The x value is the leftmost x plus the count times 3.99. The first pipe goes at 4.5,
 		// then 8.49, 12.48 and so on.
-		thisPipeTxtr.position = new Vector2(pipeXPos + pipeWidth*pipesArray.Count+pipeOffSet*pipesArray.Count,Random.Range(minHeight,maxHeight));
+		pipe.transform.position = new Vector2(pipeXPos + pipeWidth*pipesArray.Count+pipeOffSet*pipesArray.Count,Random.Range(minHeight,maxHeight));
 		//set pipe color
 		int pipeColor = Random.Range(1,5);
 		Pipes myPipe = pipe.GetComponent<Pipes>();
@@ -110,7 +109,7 @@ public class PipeHolder : MonoBehaviour {
 		// recurses until it finds one.
 		int randomNum = Random.Range(0,pipesArray.Count);
 		if(((GameObject)pipesArray[randomNum]).transform.position.x>=4.2f){
-			return (Vector2)((GameObject)pipesArray[randomNum]).transform.position;
+			return ((GameObject)pipesArray[randomNum]).transform.position;
 		}else{
 			return getPipePos();	
 		}
